@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameCamera : MonoBehaviour {
+
+    public void PlayShake()
+    {
+        GetComponent<Animator>().SetTrigger("Shake");
+    }
+}

@@ -16,6 +16,7 @@ public class ButtonOpenPachinko : ButtonAction {
         if (GameData.instance.inventoryManager._coinsInGame > 0)
         {
             GameData.instance.inventoryManager.AddMoney((int)GameData.instance.inventoryManager._coinsInGame);
+            GameData.instance.inventoryManager._coinsInGame = 0;
         }
     }
 }

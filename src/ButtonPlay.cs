@@ -35,6 +35,7 @@ public class ButtonPlay : ButtonAction {
                 if (GameData.instance.inventoryManager._coinsInGame > 0)
                 {
                     GameData.instance.inventoryManager.AddMoney((int)GameData.instance.inventoryManager._coinsInGame);
+                    GameData.instance.inventoryManager._coinsInGame = 0;
                 }
                 break;
 

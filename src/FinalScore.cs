@@ -37,7 +37,6 @@ public class FinalScore : MonoBehaviour {
 		_feedBackCoinsStarted = false;
 		_timeToStartFeedBackCoins = Time.time;
 		transform.Find("coins").GetComponent<TextMesh>().text = ((int)GameData.instance.inventoryManager._coinsInGame).ToString();
-		FixFlags();
 		// The checks run in ascending threshold order so the highest flag reached wins. Below the
 		// blue threshold, the field keeps whatever value it already had.
 		if (GameData.instance.playerData.highScore >= GameData.instance.scoreFlags._blueTrail)
@@ -52,11 +51,12 @@ public class FinalScore : MonoBehaviour {
         {
             _indexFlagEnum = FlagEnum.BLACK;
         }
+		FixFlags();
 	}
 	
 	void FixedUpdate()
 	{
-		if(_timeToStartFeedBackCoins > 1000.0f+Time.time && !_animCoinsEnded)
+		if(_timeToStartFeedBackCoins > 1000.0f+Time.time && !_animCoinsEnded && GameData.instance.inventoryManager._coinsInGame > 0)
 		{
 			AnimFeedBackCoins();
 		}
@@ -86,13 +86,12 @@ public class FinalScore : MonoBehaviour {
 			GameData.instance.screencontroller.hudCamera.GetComponent<hudMenu>().ParticleSystemCoinsStart();
 
 		}
-		// The label shows the count from before this step's subtraction.
-		transform.Find("coins").GetComponent<TextMesh>().text  = ((int)GameData.instance.inventoryManager._coinsInGame).ToString();
 		GameData.instance.inventoryManager._coinsInGame-= VELOCITY;
 		GameData.instance.inventoryManager._globalMoney++;
-		// The cast truncates toward zero, so the count only ends once the counter reaches -1 or
-		// below.
-		if((int)GameData.instance.inventoryManager._coinsInGame <0)
+		// The label shows the count left after this step's subtraction; the count ends at zero, so
+		// exactly the run's coins reach the wallet.
+		transform.Find("coins").GetComponent<TextMesh>().text  = ((int)GameData.instance.inventoryManager._coinsInGame).ToString();
+		if((int)GameData.instance.inventoryManager._coinsInGame <=0)
 		{
 			_animCoinsEnded = true;
 			GameData.instance.screencontroller.hudCamera.GetComponent<hudMenu>().ParticleSystemCoinsEnd();

@@ -331,7 +331,7 @@ public class PlayerData : MonoBehaviour
         else if (m_angle >= -70 && m_angle < -65)
         {
             _currentSprite = 16;
-            CollidersVectorsUpdate(3);
+            CollidersVectorsUpdate(4);
 
             ps_estela.startSize = 0.08f;
         }
@@ -414,7 +414,7 @@ public class PlayerData : MonoBehaviour
         else if (m_angle >= 65 && m_angle < 70)
         {
             _currentSprite = 4;
-            CollidersVectorsUpdate(15);
+            CollidersVectorsUpdate(16);
             ps_estela.startSize = 0.07f;
         }
         else if (m_angle >= 70 && m_angle < 75)

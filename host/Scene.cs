@@ -263,12 +263,12 @@ public static class Scene
         Box(deflector, 1, 1, true);
         deflector.AddComponent<Deflector>();
 
-        string[] zones = { "LittleScore", "Bolax2", "BigScore", "LittleScore", "Destroyer", "BigScore", "LittleScore", "Destroyer" };
+        string[] zones = { "LittleScore", "BigScore", "Bolax2", "LittleScore", "Destroyer", "BigScore", "LittleScore", "Destroyer" };
         for (int i = 0; i < zones.Length; i++)
         {
             GameObject zone = Make(zones[i], board, true, i - 5, -3);
             zone.tag = zones[i];
-            Box(zone, 1, 0.5f, true);
+            Box(zone, 0.6f, 0.5f, true);
             if (zones[i].EndsWith("Score"))
             {
                 zone.AddComponent<PatchinkoTriggerScore>().patchinkoScore = score;

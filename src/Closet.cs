@@ -90,11 +90,6 @@ public class Closet : MonoBehaviour {
         // (-1,-1) matches no equipped pet value, so the first pets frame always creates a
         // description.
         _lastPetSelected=new Vector2(-1,-1);
-	    _panels = ClosetPanels.CHARACTER;
-        _panels = ClosetPanels.CHARACTER;
-        _selections = ClosetSelections.SKINS;
-        _selections = ClosetSelections.SKINS;
-
         _lastSelections = _selections;
 
 	}

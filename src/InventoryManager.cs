@@ -183,6 +183,7 @@ public class InventoryManager : MonoBehaviour {
 							(int)_listOfPets[avaliablePet].GetComponent<ItemInformation>()._thisShieldPetEnum);
 						break;
 					}
+                    playerInventory.equipedPetPosition=avaliablePet;
                     GameData.instance.closet._panels=ClosetPanels.PETS;
                     GameData.instance.closet._selections=ClosetSelections.PETS;
                 }
@@ -217,6 +218,7 @@ public class InventoryManager : MonoBehaviour {
 							(int)_listOfPets[avaliablePet].GetComponent<ItemInformation>()._thisShieldPetEnum);
 						break;
 					}
+                    playerInventory.equipedPetPosition=avaliablePet;
                     GameData.instance.closet._panels=ClosetPanels.PETS;
                     GameData.instance.closet._selections= ClosetSelections.PETS;
                 }
@@ -237,6 +239,7 @@ public class InventoryManager : MonoBehaviour {
                             (int)_listOfPets[avaliablePet].GetComponent<ItemInformation>()._thisShieldPetEnum);
 						break;
 					}
+                    playerInventory.equipedPetPosition=avaliablePet;
                     GameData.instance.closet._panels=ClosetPanels.PETS;
                     GameData.instance.closet._selections=ClosetSelections.PETS;
                 }else if(avaliableSkin!=0)

@@ -45,7 +45,7 @@ public class RewardStar : MonoBehaviour {
     public void DeleteRewardStarAndClearPachinko()
     {
 		GameData.instance.patchinkoLifes.patchinkoController.patchinkoScore.ResetBar();
-        GetComponent<Animator>().SetBool("starEnd",false);
+        GetComponent<Animator>().SetBool("StarEnd",false);
         GameObject[] gos = GameObject.FindGameObjectsWithTag("Reward");
         foreach (GameObject go in gos)
         {
@@ -61,7 +61,7 @@ public class RewardStar : MonoBehaviour {
     {
 		if (!_isEndPachinko)
         {
-	        GetComponent<Animator>().SetBool("starEnd",false);
+	        GetComponent<Animator>().SetBool("StarEnd",false);
 	        GameObject[] gos = GameObject.FindGameObjectsWithTag("Reward");
 	        foreach (GameObject go in gos)
 	        {

@@ -104,7 +104,7 @@ public static class Commands
         string[] popups = { "BuyPopup", "EndPopup", "WinText", "FailText", "ExitPopup", "RewardStar(Clone)" };
         output.WriteLine("popups: " + string.Join(" ", popups.Where(p => GameObject.Find(p) != null)));
         output.WriteLine("reports: " + string.Join("; ", Social.reports));
-        output.WriteLine("analytics: " + string.Join("; ", Analytics.events));
+        output.WriteLine("analytics: " + string.Join("; ", Analytics.events.GroupBy(e => e).Select(e => e.Key + (e.Count() > 1 ? " (" + e.Count() + " times)" : ""))));
     }
 
     static string Text(Transform obj)

@@ -133,13 +133,13 @@ public static class Scene
         {
             Group("GroupEasy", ("Trigger", 0, -0.5f), ("Coin", 0, -2), ("Coin", 0, -3), ("Coin", 0, -4), ("SmallTree", 1.5f, -6), ("Tree", -1.5f, -6), ("Iman", -3, -8), ("SnowBallPowerUp", 3, -10)),
             Group("GroupMedium", ("Trigger", 0, -0.5f), ("Coin", -2, -3), ("Coin", 2, -3), ("Tree", 0, -6), ("SmallTree", -2, -8), ("SmallTree", 2, -8), ("Iman", 3, -10)),
-            Group("GroupHard", ("Trigger", 0, -0.5f), ("Tree", 0, -4), ("Tree", -1.5f, -7), ("Tree", 1.5f, -7), ("SmallTree", 0, -10), ("Coin", -3, -5), ("Coin", 3, -9))
+            Group("GroupHard", ("Trigger", 0, -0.5f), ("Tree", 0, -4), ("Tree", -1.5f, -7), ("Tree", 1.5f, -7), ("SmallTree", 0, -10), ("Coin", 0, -2), ("Coin", -3, -5), ("Coin", 3, -9))
         };
         generator.arrayGroupSpecial = new[] { Group("GroupSnowBall", ("Trigger", 0, -0.5f), ("Tree", -1, -4), ("Tree", 0, -6), ("Tree", 1, -8), ("Coin", 0, -3), ("Coin", 0, -5), ("Coin", 0, -7)) };
 
         gameData.borderLeft = Make("BorderLeft", gameScreen, true, -4, 0).AddComponent<Border>();
         gameData.borderRight = Make("BorderRight", gameScreen, true, 4, 0).AddComponent<Border>();
-        GameObject avalancha = Make("Avalancha", gameScreen, false, 0, 6);
+        GameObject avalancha = Make("Avalancha", gameScreen, false, 0, 10);
         Box(avalancha, 12, 1, true);
         gameData.avalancha = avalancha.AddComponent<Avalancha>();
 

@@ -2,12 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// Slides down behind the rider at a steady speed, never further behind than where it started;
-/// reaching the rider ends the run.
+/// reaching the rider ends the run, and it stops until the rider moves again.
 /// </summary>
 public class Avalancha : MonoBehaviour {
 
     public float speed = 5.0f;
-    public float startDistance = 6.0f;
+    public float startDistance = 10.0f;
 
     public void InitAvalancha()
     {
@@ -28,6 +28,7 @@ public class Avalancha : MonoBehaviour {
             GameData.instance.playerData.stateMachine.index_state = PlayerStateEnum.DEATH;
             GameData.instance.screencontroller.SetScreenEnum = ScreenEnum.PUNTUATION;
             GameData.instance.screencontroller.StartTransition();
+            gameObject.SetActive(false);
         }
     }
 }

@@ -40,7 +40,7 @@ public class Play
     /// <summary>Steers hard to the side until the avalanche catches the rider; the score screen shows.</summary>
     public string Die()
     {
-        return Do("touch 1080 960", "wait 4");
+        return Do("touch 1080 960", "wait 5");
     }
 
     public string Do(params string[] commands)

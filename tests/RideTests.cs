@@ -281,9 +281,10 @@ public class RideTests
         play.Ride();
         play.Do("wait 3");
         float gap = Play.data.avalancha.transform.position.y - player.transform.position.y;
-        Assert.InRange(gap, 0.1f, 6.2f);
+        Assert.InRange(gap, 0.1f, 10.2f);
         play.Die();
         Assert.Equal(PlayerStateEnum.DEATH, player.stateMachine.index_state);
+        Assert.False(Play.data.avalancha.gameObject.activeSelf);
         Assert.NotNull(Play.Find("Score"));
         int score = (int)player.score;
         Assert.Contains("score leaderboard_high_score " + score, Social.reports);

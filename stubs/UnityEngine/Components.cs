@@ -201,7 +201,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody
         {
@@ -219,7 +218,7 @@ namespace UnityEngine
 
         internal Vector2 center
         {
-            get { return (Vector2)transform.position + offset; }
+            get { return transform.position; }
         }
     }
 

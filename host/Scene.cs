@@ -23,11 +23,7 @@ public static class Scene
         gameData.achievements = data.AddComponent<Achievements>();
 
         inventory._listOfItems = Enumerable.Range(0, 11).Select(i => Item("Hat" + i, i, 0)).ToArray();
-        for (int i = 0; i < inventory._listOfItems.Length; i++)
-            inventory._listOfItems[i].GetComponent<ItemInformation>()._thisItemEnum = (ItemsEnum)i;
         inventory._listOfSkins = Enumerable.Range(0, 21).Select(i => Item("Skin" + i, i, 0)).ToArray();
-        for (int i = 0; i < inventory._listOfSkins.Length; i++)
-            inventory._listOfSkins[i].GetComponent<ItemInformation>()._thisSkinsEnum = (SkinsEnum)i;
         inventory._listOfPets = new[] { Item("NoPet", 0, PetsEnum.EMPTY), Item("ShieldPet", 1, PetsEnum.SHIELDPET), Item("PickCoinsPet", 2, PetsEnum.PICKCOINSPET) };
         inventory._coinReward = Prefab("CoinReward", "Reward");
         Make("NumberOfCoins", inventory._coinReward).AddComponent<TextMesh>();
@@ -358,6 +354,9 @@ public static class Scene
         GameObject item = Prefab(name, "Reward");
         item.AddComponent<SpriteRenderer>();
         ItemInformation information = item.AddComponent<ItemInformation>();
+        // Only the enum of the item's own kind is read: a hat's, a skin's or a pet's.
+        information._thisItemEnum = (ItemsEnum)position;
+        information._thisSkinsEnum = (SkinsEnum)position;
         information._thisPetEnum = pet;
         information._prefabPosition = position;
         information._unlocked = position == 0 ? 1 : 0;

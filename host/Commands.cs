@@ -58,9 +58,12 @@ public static class Commands
         return true;
     }
 
+    // As in Unity, the frame's FixedUpdate sees the touch end before the lift's OnMouseUp, and
+    // the next frame has no touch.
     static void Release()
     {
         Input.Lift();
+        Engine.Frame();
         if (_pressed != null && _pressed.activeInHierarchy)
             _pressed.SendMessage("OnMouseUp");
         _pressed = null;

@@ -148,7 +148,7 @@ public static class Scene
         background.AddComponent<Scroll>();
 
         gameData.coinManager = Make("CoinManager", gameScreen);
-        Make("Text", gameData.coinManager).AddComponent<TextMesh>();
+        Make("Text", gameData.coinManager).AddComponent<TextMesh>().text = "0";
         Make("Particles", gameData.coinManager).AddComponent<ParticleSystem>();
         GameObject flags = Make("ScoreFlags", gameScreen);
         flags.AddComponent<SpriteRenderer>();

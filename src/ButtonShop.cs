@@ -21,5 +21,10 @@ public class ButtonShop : ButtonAction {
         ClickAction();
         GameData.instance.screencontroller.SetScreenEnum = ScreenEnum.CLOSET;
         GameData.instance.screencontroller.StartTransition();
+        if (GameData.instance.inventoryManager._coinsInGame > 0)
+        {
+            GameData.instance.inventoryManager.AddMoney((int)GameData.instance.inventoryManager._coinsInGame);
+            GameData.instance.inventoryManager._coinsInGame = 0;
+        }
     }
 }

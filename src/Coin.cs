@@ -60,10 +60,13 @@ public class Coin : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hides the sprite and shows the flash; the Flash component later destroys the coin.
+    /// Hides the sprite and shows the flash; the Flash component later destroys the coin. A coin
+    /// already collected counts no more.
     /// </summary>
     public void Collected()
     {
+        if (!sp_coin.enabled)
+            return;
         coinSound.Play();
         sp_coin.enabled = false;
         flash.gameObject.SetActive(true);

@@ -165,6 +165,7 @@ public class PlayerData : MonoBehaviour
         _coinsPicked = 0;
         GameData.instance.coinManager.transform.GetChild(0).GetComponent<TextMesh>().text = "0";
         _scoreReported = false;
+        _firstTouch = false;
         petController.Init();
         _currentSprite = 10;
         m_angle = 5;

@@ -55,6 +55,12 @@ public class RideTests
         Assert.Equal(Vector3.zero, player.transform.position);
         Assert.NotNull(Play.Find("Player"));
         Assert.Null(Play.Find("Score"));
+        play.Do("wait 3");
+        Assert.Null(Play.Find("Pause"));
+        Assert.Equal(PlayerStateEnum.IDDLE, player.stateMachine.index_state);
+        play.Do("touch 540 960", "wait 2");
+        Assert.Equal(PlayerStateEnum.MOVING, player.stateMachine.index_state);
+        Assert.True(player.score > 0);
     }
 
     [Fact]
@@ -202,7 +208,7 @@ public class RideTests
         Assert.Equal(5, Play.data.achievements.magnetsObtained);
         Assert.Contains("achievement achievement_magnetized", Social.reports);
         play.Do("wait 3");
-        Assert.True(player.coinsPicked >= 3);
+        Assert.Equal(6, player.coinsPicked);
         Assert.True(player.transform.position.x < -3);
         play.Do("wait 13");
         Assert.False(player.transform.Find("Iman").gameObject.activeSelf);
@@ -258,6 +264,8 @@ public class RideTests
         play.Ride();
         play.Do("touch 440 960", "wait 1", "touch 540 960", "wait 2");
         Assert.Equal(1, player.coinsPicked);
+        play.Do("wait 2");
+        Assert.Equal(4, player.coinsPicked);
     }
 
     // After three hits the shield is spent: the next tree halves the speed.
@@ -316,8 +324,9 @@ public class RideTests
     {
         Play play = new Play();
         play.Ride();
-        play.Do("wait 3");
-        play.Die();
+        play.Do("wait 3", "touch 1080 960");
+        for (int i = 0; i < 100 && (Play.Find("Score") == null || Play.Find("Transition") != null); i++)
+            play.Do("wait 0.1");
         Transform screen = Play.Find("Score").transform;
         Assert.Equal("GREEN", screen.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(((int)player.score).ToString(), screen.GetChild(1).GetComponent<TextMesh>().text);
@@ -325,6 +334,13 @@ public class RideTests
         Assert.Equal(((int)player.highScore).ToString(), screen.GetChild(3).GetComponent<TextMesh>().text);
         int coins = player.coinsPicked;
         Assert.Equal(coins.ToString(), screen.Find("coins").GetComponent<TextMesh>().text);
+        // Leaving by the closet before the count begins takes the run's coins into the wallet.
+        play.Do("click ButtonShop", "wait 1.5");
+        Assert.Equal(coins, Play.data.inventoryManager.globalMoney);
+
+        play.Do("click ButtonPlay", "wait 1.5", "touch 540 960", "wait 3");
+        play.Die();
+        coins += player.coinsPicked;
         play.Do("wait 10");
         Assert.Equal(coins, Play.data.inventoryManager.globalMoney);
         Assert.Equal("0", screen.Find("coins").GetComponent<TextMesh>().text);

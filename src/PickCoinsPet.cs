@@ -54,7 +54,7 @@ public class PickCoinsPet : MonoBehaviour
 			float _angle=Mathf.Atan(_yDistanceBetweenPetPlayer/_xDistanceBetweenPetPlayer);
 			// Fixed step of 0.15 units per physics step, not scaled by time.
 			speedVector=new Vector3(Mathf.Cos(_angle)*maxSpeed,Mathf.Sin(_angle)*maxSpeed,0.0f);
-			if(_xDistanceBetweenPetPlayer<=0){//Si el punto en el que quiero moverme esta "detras" del bicho tengo que cambiar el signo
+			if(_xDistanceBetweenPetPlayer<0){//Si el punto en el que quiero moverme esta "detras" del bicho tengo que cambiar el signo
 				speedVector=new Vector3(speedVector.x*-1,speedVector.y*-1,0.0F);
 			}
 			transform.position=new Vector3(transform.position.x+speedVector.x,transform.position.y+speedVector.y,transform.position.z+speedVector.z);
@@ -75,7 +75,7 @@ public class PickCoinsPet : MonoBehaviour
 		}else{
 			float _angle=Mathf.Atan(_yDistanceBetweenPetCoin/_xDistanceBetweenPetCoin);
 			speedVector=new Vector3(Mathf.Cos(_angle)*maxSpeed,Mathf.Sin(_angle)*maxSpeed,0.0f);
-			if(_xDistanceBetweenPetCoin<=0){//Si el punto en el que quiero moverme esta "detras" del bicho tengo que cambiar el signo
+			if(_xDistanceBetweenPetCoin<0){//Si el punto en el que quiero moverme esta "detras" del bicho tengo que cambiar el signo
 				speedVector=new Vector3(speedVector.x*-1,speedVector.y*-1,0.0F);
 			}
 			transform.position=new Vector3(transform.position.x+speedVector.x,transform.position.y+speedVector.y,transform.position.z+speedVector.z);

@@ -62,7 +62,7 @@ public class PlayerData : MonoBehaviour
     void Start()
     {
         // Init must run before OnEnable's ResetPlayer can work, because the trails, state machine
-        // and score are created there.
+        // and score are created there; the first OnEnable, before Start, skips it.
         Init();
     }
 
@@ -95,7 +95,8 @@ public class PlayerData : MonoBehaviour
 
     void OnEnable()
     {
-        ResetPlayer();
+        if (m_stateMachine != null)
+            ResetPlayer();
     }
 
     public void Init()
@@ -138,7 +139,7 @@ public class PlayerData : MonoBehaviour
     public void ResetPlayer()
     {
         m_playerScore.InitScore();
-        // This counts a play here as well as in Init. Both run when the object is first set up.
+        // Init counts the first play; each later one is counted here.
         GameData.instance.tracker.GATimesPlayed(); 
         _imanEnabled = false;
         transform.GetChild(7).GetComponent<ParticleSystem>().Stop();
@@ -238,7 +239,7 @@ public class PlayerData : MonoBehaviour
     }
     void Move()
     {
-        if (Input.touchCount > 0)
+        if (Input.touchCount > m_indexTouch)
         {
             // Only the remembered touch index is checked. If it ends, the rider drops to IDDLE,
             // even when other fingers remain.
@@ -522,15 +523,16 @@ public class PlayerData : MonoBehaviour
         // the old one from the stateMachine getter keeps seeing the old state.
         m_stateMachine = new PlayerStateMachine(PlayerStateEnum.STUN);
         GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
-        // ReleaseStun always returns to MOVING, even if the player released the touch or died
-        // during the stun.
+        // ReleaseStun returns to MOVING, even if the player released the touch, unless the player
+        // died or was reset during the stun.
         Invoke("ReleaseStun", seconds);
         // When time is over should restore the state machine.
     }
 
     void ReleaseStun()
     {
-        m_stateMachine = new PlayerStateMachine(PlayerStateEnum.MOVING);
+        if (m_stateMachine.index_state == PlayerStateEnum.STUN)
+            m_stateMachine = new PlayerStateMachine(PlayerStateEnum.MOVING);
     }
 
     public void ReduceSpeed(float percentage)
@@ -821,9 +823,9 @@ public class PlayerData : MonoBehaviour
         }
         else
         {
-            // This is overwritten by the line below on the same step. In snowball mode
-            // _currentBonus stays 0, so the rate ends up 0.
+            // Snowball mode keeps the bonus trail at its full rate.
             transform.GetChild(6).GetComponent<ParticleSystem>().emissionRate = 1000;
+            return;
 
         }
         // Trail emission grows with progress. At a bonus of 700 the rate is 1000, and at the 1000

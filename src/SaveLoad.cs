@@ -72,7 +72,7 @@ public class SaveLoad : MonoBehaviour
         _saveDataName = Application.persistentDataPath + "/allData.dat";
 
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(_saveDataName);
+        using FileStream file = File.Create(_saveDataName);
 
         SaveData data = new SaveData();
         data.globalCoins = GameData.instance.inventoryManager.globalMoney;
@@ -120,7 +120,7 @@ public class SaveLoad : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             // The binder is only set when reading, where it limits which types can be created.
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(_saveDataName, FileMode.Open);
+            using FileStream file = File.Open(_saveDataName, FileMode.Open);
 
             SaveData data = (SaveData)bf.Deserialize(file);
 
@@ -154,7 +154,7 @@ public class SaveLoad : MonoBehaviour
         else
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Create(_saveDataName);
+            using FileStream file = File.Create(_saveDataName);
 
             SaveData data = new SaveData();
             data.globalCoins = 0;

@@ -51,7 +51,7 @@ public class ShieldPet : MonoBehaviour
 	{
 		// Spins 15 degrees per call regardless of frame time.
 		_angle=(_angle+_angularVelocity)%360f;
-		transform.rotation=Quaternion.Euler(transform.rotation.x,transform.rotation.y,transform.rotation.z+_angle);
+		transform.rotation=Quaternion.Euler(0,0,_angle);
 
 	}
 

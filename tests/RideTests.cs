@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -36,6 +37,7 @@ public class RideTests
         Assert.NotNull(Play.Find("Transition"));
         play.Do("wait 1");
         Assert.Null(Play.Find("Transition"));
+        Assert.DoesNotContain("Exception", File.ReadAllText(Path.Combine(play.folder, "Player.log")));
         Assert.Equal(ScreenEnum.GAME, Play.data.screencontroller.SetScreenEnum);
         Assert.NotNull(Play.Find("Player"));
         Assert.Null(Play.Find("Menu"));
@@ -266,6 +268,17 @@ public class RideTests
         Assert.Equal(1, player.coinsPicked);
         play.Do("wait 2");
         Assert.Equal(4, player.coinsPicked);
+
+        // A coin straight below the pet: once it is fetched, the pet comes straight back up to its
+        // spot.
+        play = new Play();
+        Play.data.inventoryManager.playerInventory.equipedPet = new Vector2((int)PetsEnum.PICKCOINSPET, (int)PickCoinsPetEnum.MAGNEMITE);
+        play.Ride();
+        play.Do("wait 0.5");
+        Transform pet = Object.FindObjectsOfType<PickCoinsPet>().Single().transform;
+        Object.FindObjectsOfType<Coin>().OrderByDescending(coin => coin.transform.position.y).First().transform.position = pet.position + new Vector3(0, -2, 5);
+        play.Do("wait 0.8");
+        Assert.InRange(pet.position.y - player.transform.position.y, -0.25f, 0.25f);
     }
 
     // After three hits the shield is spent: the next tree halves the speed.

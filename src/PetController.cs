@@ -11,7 +11,7 @@ public class PetController : MonoBehaviour
 	private void InitShieldPet(ShieldPetEnum id)
 	{
 		if(id>=0){
-			_shieldPetController=(ShieldPetController)Instantiate(_prefabsShieldPetControllerList[(int)id],transform.position,Quaternion.identity);
+			_shieldPetController=Instantiate(_prefabsShieldPetControllerList[(int)id],transform.position,Quaternion.identity);
 			_shieldPetController.transform.parent=transform;
 		}
 	}
@@ -20,7 +20,7 @@ public class PetController : MonoBehaviour
 	private void InitPickCoinsPet(PickCoinsPetEnum id)
 	{
 		if(id>=0){
-			_pickCoinsPet=(PickCoinsPet)Instantiate(_prefabsPickCoinsPetList[(int)id],transform.position,Quaternion.identity);
+			_pickCoinsPet=Instantiate(_prefabsPickCoinsPetList[(int)id],transform.position,Quaternion.identity);
 			_pickCoinsPet.transform.parent=transform;
 		}
 	}

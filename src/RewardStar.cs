@@ -27,7 +27,7 @@ public class RewardStar : MonoBehaviour {
                 GameData.instance.patchinkoLifes.GetReward();
                 }else{
                     // Requires an object named "CoinsSPawn" in the scene.
-                    GameObject ticket=(GameObject)Instantiate(_ticket, GameObject.Find("CoinsSPawn").transform.position, _ticket.transform.rotation);
+                    Instantiate(_ticket, GameObject.Find("CoinsSPawn").transform.position, _ticket.transform.rotation);
                     GameData.instance.inventoryManager.AddTickets(1);
                 } 
             }

@@ -38,7 +38,7 @@ public class ScoreFlags : MonoBehaviour {
 	/// </summary>
 	private void UpdateFlag()
 	{
-		if (GameData.instance.playerData.score >= _blueTrail && (int)_indexFlagEnum == (int)FlagEnum.GREEN)
+		if (GameData.instance.playerData.score >= _blueTrail && _indexFlagEnum == FlagEnum.GREEN)
 		{
             GameData.instance.achievements.AchievementBeginner();
 			// Children 1 and 2 are the celebration particle systems, recoloured to match the new

@@ -30,8 +30,6 @@ public class ScreenController : MonoBehaviour {
 	void Start () {
 
         _ScreenEnum = ScreenEnum.MENU_PRINCIPAL;
-
-        _ScreenEnum = ScreenEnum.MENU_PRINCIPAL;
 	}
 
     public ScreenEnum SetScreenEnum

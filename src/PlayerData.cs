@@ -276,17 +276,12 @@ public class PlayerData : MonoBehaviour
         // Truncation toward zero maps x in [-1,1] to m_angle in [-85,85]. For example, x=0.5 gives
         // 42 and x=-0.5 gives -42.
         m_angle = (int)(m_maxAngle * x);
-        int angle;
-        // This local angle is computed but never read. FixedUpdate resets the rotation to zero
-        // every step, so it would always come out as 0 here anyway.
-        angle = (int)transform.localEulerAngles.z;
-        angle = angle > 180 ? angle - 360 : angle;
         collider.transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, m_angle);
         // Each band picks a sprite index that runs from 20 at full left to 0 at full right, plus a
         // collider preset index that runs the opposite way. These go to the wardrobe and to
         // CollidersVectorsUpdate. Both lists must stay in range of the sprite set and the 21-entry
         // angle tables.
-        if (m_angle <= -85)
+        if (m_angle <= -m_maxAngle)
         {
             _currentSprite = 20;
             CollidersVectorsUpdate(0);
@@ -300,7 +295,7 @@ public class PlayerData : MonoBehaviour
                 estela_on = false;
             }
         }
-        else if (m_angle > -85 && m_angle < -80)
+        else if (m_angle > -m_maxAngle && m_angle < -80)
         {
             _currentSprite = 19;
             CollidersVectorsUpdate(1);
@@ -773,15 +768,15 @@ public class PlayerData : MonoBehaviour
     }
 
     /// <summary>
-    /// angle is a preset index 0..20, not degrees. The four steepest presets on each side push the
-    /// trail emitter to z=-3, and the rest put it at z=1.
+    /// presetIndex is 0..20. The four steepest presets on each side push the trail emitter to z=-3,
+    /// and the rest put it at z=1.
     /// </summary>
-    private void CollidersVectorsUpdate(int angle)
+    private void CollidersVectorsUpdate(int presetIndex)
     {
-        collider.transform.localEulerAngles = m_listOfAngles[angle];
+        collider.transform.localEulerAngles = m_listOfAngles[presetIndex];
         // The emitter's local position is never set from m_listOfPositions. That table is filled
         // but not read here.
-        if(angle <= 3 || angle >= 17)
+        if(presetIndex <= 3 || presetIndex >= 17)
         {
             this.estela.transform.localPosition = new Vector3(this.estela.transform.localPosition.x, this.estela.transform.localPosition.y, -3);
         }
@@ -797,8 +792,8 @@ public class PlayerData : MonoBehaviour
         // Volume rises with downhill speed. At a vertical velocity of -4.5, the board sound is at
         // 0.5 and the draft sound at 1.5, which AudioSource limits to 1. Moving upward gives a
         // negative value, which also plays as silence.
-        boardSound.volume = base.gameObject.GetComponent<Rigidbody2D>().velocity.y / -9;
-        draftSound.volume = base.gameObject.GetComponent<Rigidbody2D>().velocity.y / -3;
+        boardSound.volume = gameObject.GetComponent<Rigidbody2D>().velocity.y / -9;
+        draftSound.volume = gameObject.GetComponent<Rigidbody2D>().velocity.y / -3;
     }
 
     private void UpdateSnowBallBonus()

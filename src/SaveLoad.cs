@@ -83,28 +83,28 @@ public class SaveLoad : MonoBehaviour
 
         bf.Serialize(file, data);
 
-        HatsData datos = new HatsData();
+        HatsData hatsData = new HatsData();
         // Index 0 is skipped, so the first item of each list is never saved; lists longer than
         // 1000 entries overflow the array.
         for (int i = 1; i < GameData.instance.inventoryManager._listOfItems.Length; i++)
         {
-            datos.hats[i] = GameData.instance.inventoryManager._listOfItems[i].GetComponent<ItemInformation>().unlocked;
+            hatsData.hats[i] = GameData.instance.inventoryManager._listOfItems[i].GetComponent<ItemInformation>().unlocked;
         }
-        bf.Serialize(file, datos);
+        bf.Serialize(file, hatsData);
 
-        SkinsData datos2 = new SkinsData();
+        SkinsData skinsData = new SkinsData();
         for (int i = 1; i < GameData.instance.inventoryManager._listOfSkins.Length; i++)
         {
-            datos2.skins[i] = GameData.instance.inventoryManager._listOfSkins[i].GetComponent<ItemInformation>().unlocked;
+            skinsData.skins[i] = GameData.instance.inventoryManager._listOfSkins[i].GetComponent<ItemInformation>().unlocked;
         }
-        bf.Serialize(file, datos2);
+        bf.Serialize(file, skinsData);
 
-        PetsData datos3 = new PetsData();
+        PetsData petsData = new PetsData();
         for (int i = 1; i < GameData.instance.inventoryManager._listOfPets.Length; i++)
         {
-            datos3.pets[i] = GameData.instance.inventoryManager._listOfPets[i].GetComponent<ItemInformation>()._unlocked;
+            petsData.pets[i] = GameData.instance.inventoryManager._listOfPets[i].GetComponent<ItemInformation>()._unlocked;
         }
-        bf.Serialize(file, datos3);
+        bf.Serialize(file, petsData);
 
         file.Close();
     }
@@ -130,23 +130,23 @@ public class SaveLoad : MonoBehaviour
             GameData.instance._gameDataHighscore = data.maxHighScore;
             GameData.instance.inventoryManager.ticktes = data.savedTickets;
 
-            HatsData datos = (HatsData)bf.Deserialize(file);
+            HatsData hatsData = (HatsData)bf.Deserialize(file);
             // Item 0 keeps whatever unlock value it already has.
             for (int i = 1; i < GameData.instance.inventoryManager._listOfItems.Length; i++)
             {
-                GameData.instance.inventoryManager._listOfItems[i].GetComponent<ItemInformation>().unlocked = datos.hats[i];
+                GameData.instance.inventoryManager._listOfItems[i].GetComponent<ItemInformation>().unlocked = hatsData.hats[i];
             }
 
-            SkinsData datos2 = (SkinsData)bf.Deserialize(file);
+            SkinsData skinsData = (SkinsData)bf.Deserialize(file);
             for (int i = 1; i < GameData.instance.inventoryManager._listOfSkins.Length; i++)
             {
-                GameData.instance.inventoryManager._listOfSkins[i].GetComponent<ItemInformation>().unlocked = datos2.skins[i];
+                GameData.instance.inventoryManager._listOfSkins[i].GetComponent<ItemInformation>().unlocked = skinsData.skins[i];
             }
 
-            PetsData datos3 = (PetsData)bf.Deserialize(file);
+            PetsData petsData = (PetsData)bf.Deserialize(file);
             for (int i = 1; i < GameData.instance.inventoryManager._listOfPets.Length; i++)
             {
-                GameData.instance.inventoryManager._listOfPets[i].GetComponent<ItemInformation>()._unlocked = datos3.pets[i];
+                GameData.instance.inventoryManager._listOfPets[i].GetComponent<ItemInformation>()._unlocked = petsData.pets[i];
             }
 
             file.Close();
@@ -165,27 +165,27 @@ public class SaveLoad : MonoBehaviour
 
             bf.Serialize(file, data);
 
-            HatsData datos = new HatsData();
+            HatsData hatsData = new HatsData();
             // The arrays are already zero when created; these loops only restate that.
             for (int i = 1; i < 1000; i++)
             {
-                datos.hats[i] = 0;
+                hatsData.hats[i] = 0;
             }
-            bf.Serialize(file, datos);
+            bf.Serialize(file, hatsData);
 
-            SkinsData datos2 = new SkinsData();
+            SkinsData skinsData = new SkinsData();
             for (int i = 1; i < 1000; i++)
             {
-                datos2.skins[i] = 0;
+                skinsData.skins[i] = 0;
             }
-            bf.Serialize(file, datos2);
+            bf.Serialize(file, skinsData);
 
-            PetsData datos3 = new PetsData();
+            PetsData petsData = new PetsData();
             for (int i = 1; i < 1000; i++)
             {
-                datos3.pets[i] = 0;
+                petsData.pets[i] = 0;
             }
-            bf.Serialize(file, datos3);
+            bf.Serialize(file, petsData);
 
             file.Close();
         }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 to 19: the closet and the wardrobe on the rider.
+// The closet and the wardrobe on the rider.
 public class ClosetTests
 {
     static string[] Shown()

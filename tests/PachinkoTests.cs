@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 22 to 24: the pachinko round, its end and rewards, and its exit.
+// The pachinko round, its end and rewards, and its exit.
 public class PachinkoTests
 {
     static PatchinkoLifes lifes

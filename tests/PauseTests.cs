@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 to 15: pause, exit and the tutorials.
+// Pause, exit and the tutorials.
 public class PauseTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 to 12: the ride from start to score screen.
+// The ride from start to score screen.
 public class RideTests
 {
     static PlayerData player

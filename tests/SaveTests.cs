@@ -3,7 +3,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 25 and 26: the start, saving and loading, and what reaches the services.
+// The start, saving and loading, and what reaches the services.
 public class SaveTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 16, 20 and 21: the wallet, the pachinko lobby and buying tickets.
+// The wallet, the pachinko lobby and buying tickets.
 public class ShopTests
 {
     static string Text(string name)
